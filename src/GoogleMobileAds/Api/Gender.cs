@@ -1,0 +1,13 @@
+#if UNITY_IOS
+using AOT;
+#endif
+
+namespace GoogleMobileAds.Api
+{
+    public enum Gender
+    {
+        Unknown = 0,
+        Male = 1,
+        Female = 2
+    }
+}
