@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using DG.Tweening;
 
 /// <summary>
 /// Main menu controller. It switches between the menu, garage, level selection and exit panels, and
@@ -63,8 +62,8 @@ public class MainMenuManager : MonoBehaviour
 
     private void Update()
     {
-        // Polled every frame, so the ad blocker hides as soon as RemoveAds becomes 1.
-        if (PlayerPrefs.GetInt("RemoveAds", 0).Equals(1))
+        // Polled every frame, so the ad blocker hides as soon as RemoveAds is bought (read as AdsNetwork reads it).
+        if (!PlayerPrefs.GetString("RemoveAds", "No").Equals("No"))
         {
             if(GameObject.Find ("BlockAds")){
             GameObject.Find("BlockAds").SetActive(false);
