@@ -439,8 +439,8 @@ public class ActivityManager : MonoBehaviour
         yield return new WaitForSeconds(.5f);
         fv.transform.localPosition = new Vector3(0, -1.5f, 0.21f);
         fv.transform.localRotation = Quaternion.Euler(0, 90, 0);
-        LevelsManager._instance.levels[2].transform.GetChild(1).gameObject.SetActive(true);
-        LookingTarget._instance.target = LevelsManager._instance.levels[2].transform.GetChild(1).transform.GetChild(0).gameObject;
+        LevelsManager._instance.levels[PlayerPrefs.GetInt("levelno") - 1].transform.GetChild(1).gameObject.SetActive(true);
+        LookingTarget._instance.target = LevelsManager._instance.levels[PlayerPrefs.GetInt("levelno") - 1].transform.GetChild(1).transform.GetChild(0).gameObject;
     }
 
     /// <summary>
