@@ -76,6 +76,7 @@ public class AdsNetwork : MonoBehaviour
     }
     void SetupChartboostDelegate()
     {
+        Chartboost.didCompleteRewardedVideo -= HandleChartboostVideoReward;
         Chartboost.didCompleteRewardedVideo += HandleChartboostVideoReward;
     }
     //......................................END CHARTBOOST ADS

@@ -38,6 +38,7 @@ namespace UnityEngine
             values[key] = value;
         }
 
+        // Host-facing: the tests start each run with no saved values.
         public static void DeleteAll()
         {
             values.Clear();
@@ -190,6 +191,7 @@ namespace UnityEngine
     public class AsyncOperation
     {
         public bool allowSceneActivation { get; set; } = true;
+        // Host-facing: the switch has happened.
         public bool isDone { get; internal set; }
     }
 

@@ -109,6 +109,10 @@ namespace UnityEngine
 
         public static void Step(float dt)
         {
+            if (QuitRequested)
+            {
+                return;
+            }
             frame++;
             Time.deltaTime = dt * Time.timeScale;
             time += Time.deltaTime;

@@ -29,7 +29,6 @@ namespace GoogleMobileAds.Api
 
     public class AdFailedToLoadEventArgs : EventArgs
     {
-        public string Message { get; set; }
     }
 
     public class CustomNativeEventArgs : EventArgs
@@ -45,6 +44,7 @@ namespace GoogleMobileAds.Api
             this.adUnitId = adUnitId;
         }
 
+        // Host-facing: what a person would see of the banner.
         public string State { get; private set; } = "new";
 
         public void LoadAd(AdRequest request)

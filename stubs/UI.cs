@@ -52,6 +52,7 @@ namespace UnityEngine.AI
     {
         bool hasDestination;
 
+        // Host-facing: the speed it moves at and where it is going.
         public float speed { get; set; } = 3.5f;
         public Vector3 destination { get; private set; }
 

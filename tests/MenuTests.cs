@@ -170,6 +170,17 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void ARewardUnlocksOneLevelAfterTheMenuIsLoadedAgain()
+    {
+        PlayerPrefs.SetInt("totallevels", 2);
+        Load(0, true);
+        Load(0, true);
+        Menu.play();
+        Scenes.Get<LevelSelection>().UnlockLevel();
+        Assert.Equal(3, PlayerPrefs.GetInt("totallevels"));
+    }
+
+    [Fact]
     public void BoughtRemoveAdsHidesBlockAdsBannerAndInterstitials()
     {
         Load(0, true);
