@@ -105,6 +105,14 @@ public class LooksTests : GameTest
         }
         Assert.Equal(new[] { 1, 2, 3, 4, 0, 1 }, heading);
         Assert.Equal(route[1].transform.position, agent.destination);
+
+        agent.enabled = false;
+        traffic.transform.position = route[1].transform.position + new Vector3(0, 0, -3.1f);
+        Engine.Step(0.1f);
+        Assert.Equal(1, traffic.nextWayPointIndex);
+        traffic.transform.position = route[1].transform.position + new Vector3(0, 0, -2.9f);
+        Engine.Step(0.1f);
+        Assert.Equal(2, traffic.nextWayPointIndex);
     }
 
     [Fact]

@@ -125,11 +125,17 @@ public class ServiceTests : GameTest
         var icons = Promotion("Icons", 6);
         icons.AddComponent<IconPromotion>();
         Engine.Step(0.1f);
-        var shown = Enumerable.Range(1, 5).Select(i => Child(icons, i).GetComponent<Image>().sprite).ToArray();
-        Assert.Equal(5, shown.Select(s => s.name).Distinct().Count());
-        Assert.All(shown, s => Assert.Matches("^Ad([1-9]|10)$", s.name));
-        Engine.Run(5.1f);
-        Assert.NotSame(shown[0], Child(icons, 1).GetComponent<Image>().sprite);
+        var seen = new System.Collections.Generic.HashSet<string>();
+        for (int round = 0; round < 20; round++)
+        {
+            var shown = Enumerable.Range(1, 5).Select(i => Child(icons, i).GetComponent<Image>().sprite).ToArray();
+            Assert.All(shown, s => Assert.Matches("^Ad([1-9]|10)$", s?.name));
+            Assert.Equal(5, shown.Select(s => s.name).Distinct().Count());
+            seen.UnionWith(shown.Select(s => s.name));
+            Engine.Run(5.1f);
+            Assert.NotSame(shown[0], Child(icons, 1).GetComponent<Image>().sprite);
+        }
+        Assert.Equal(10, seen.Count);
 
         icons.GetComponent<IconPromotion>().OnButtonClick(Child(icons, 3).AddComponent<Button>());
         Assert.Equal(1, Count("OpenURL https://play.google.com/store/apps/details?id=com.example."));
