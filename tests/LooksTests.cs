@@ -23,23 +23,33 @@ public class LooksTests : GameTest
         return new[] { At("0", 10, 0, parent), At("1", 10, 10, parent), At("2", 0, 10, parent), At("3", 0, 0, parent) };
     }
 
-    [Fact]
-    public void EnemyPatrolsItsFourWaypointsInOrderWrappingToZero()
+    static NavMeshAgent Enemy(out GameObject[] points)
     {
         Load(0);
-        var points = Square();
+        points = Square();
         var enemy = At("Enemy", 5, 5);
         var agent = enemy.AddComponent<NavMeshAgent>();
         enemy.AddComponent<EnemyAI>().target = points;
         Engine.Step(0.1f);
-        var visited = new List<int> { Array.FindIndex(points, p => Vector3.Distance(p.transform.position, agent.destination) < 1e-3f) };
+        return agent;
+    }
+
+    static int Heading(GameObject[] points, NavMeshAgent agent)
+    {
+        return Array.FindIndex(points, p => Vector3.Distance(p.transform.position, agent.destination) < 1e-3f);
+    }
+
+    [Fact]
+    public void EnemyPatrolsItsFourWaypointsInOrderWrappingToZero()
+    {
+        var agent = Enemy(out var points);
+        var visited = new List<int> { Heading(points, agent) };
         for (int i = 0; i < 200 && visited.Count < 6; i++)
         {
             Engine.Step(0.1f);
-            int next = Array.FindIndex(points, p => Vector3.Distance(p.transform.position, agent.destination) < 1e-3f);
-            if (next != visited.Last())
+            if (Heading(points, agent) != visited.Last())
             {
-                visited.Add(next);
+                visited.Add(Heading(points, agent));
             }
         }
         Assert.Equal(Enumerable.Range(visited[0], 6).Select(i => i % 4), visited);
@@ -48,20 +58,15 @@ public class LooksTests : GameTest
     [Fact]
     public void EnemyReachesAWaypointWithinOneUnit()
     {
-        Load(0);
-        var points = Square();
-        var enemy = At("Enemy", 5, 5);
-        var agent = enemy.AddComponent<NavMeshAgent>();
-        enemy.AddComponent<EnemyAI>().target = points;
-        Engine.Step(0.1f);
+        var agent = Enemy(out var points);
         agent.enabled = false;
-        int k = Array.FindIndex(points, p => p.transform.position.Equals(agent.destination));
-        enemy.transform.position = points[k].transform.position + new Vector3(0, 0, 1.1f);
+        int k = Heading(points, agent);
+        agent.transform.position = points[k].transform.position + new Vector3(0, 0, 1.1f);
         Engine.Step(0.1f);
-        Assert.Equal(points[k].transform.position, agent.destination);
-        enemy.transform.position = points[k].transform.position + new Vector3(0, 0, 0.9f);
+        Assert.Equal(k, Heading(points, agent));
+        agent.transform.position = points[k].transform.position + new Vector3(0, 0, 0.9f);
         Engine.Step(0.1f);
-        Assert.Equal(points[(k + 1) % 4].transform.position, agent.destination);
+        Assert.Equal((k + 1) % 4, Heading(points, agent));
     }
 
     [Fact]
