@@ -62,7 +62,7 @@ public class MainMenuManager : MonoBehaviour
 
     private void Update()
     {
-        // Polled every frame, so the ad blocker hides as soon as RemoveAds is bought (read as AdsNetwork reads it).
+        // Polled every frame, so the ad blocker hides as soon as RemoveAds is bought.
         if (!PlayerPrefs.GetString("RemoveAds", "No").Equals("No"))
         {
             if(GameObject.Find ("BlockAds")){
