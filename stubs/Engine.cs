@@ -129,13 +129,7 @@ namespace UnityEngine
                     }
                 }
             }
-            foreach (var b in components.OfType<MonoBehaviour>().ToList())
-            {
-                if (b.started && Live(b))
-                {
-                    Call(b, "Update");
-                }
-            }
+            Broadcast("Update");
             foreach (var agent in components.OfType<AI.NavMeshAgent>().ToList())
             {
                 if (Live(agent))
@@ -163,13 +157,7 @@ namespace UnityEngine
                     Call(inv.owner, inv.method);
                 }
             }
-            foreach (var b in components.OfType<MonoBehaviour>().ToList())
-            {
-                if (b.started && Live(b))
-                {
-                    Call(b, "OnGUI");
-                }
-            }
+            Broadcast("OnGUI");
             foreach (var d in doomed.ToList())
             {
                 if (time >= d.at - Epsilon)
@@ -218,6 +206,18 @@ namespace UnityEngine
         {
             to.UnionWith(from);
             from.Clear();
+        }
+
+        /// <summary>Sends a frame message to every started, enabled and active behaviour.</summary>
+        static void Broadcast(string message)
+        {
+            foreach (var b in components.OfType<MonoBehaviour>().ToList())
+            {
+                if (b.started && Live(b))
+                {
+                    Call(b, message);
+                }
+            }
         }
 
         static bool Live(Behaviour b)

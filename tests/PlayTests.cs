@@ -223,16 +223,8 @@ public class PlayTests : GameTest
 
         Touch(fireman, LevelChild(6, 1, 0));
         Engine.Run(1.1f);
-        Assert.True(UI.vehiclePanel.activeSelf);
         Assert.False(LevelChild(6, 1).activeSelf);
-        Assert.Same(LevelChild(6, 2, 0), Target);
-        Assert.Same(ambulance.transform, Manager.camera.GetComponent<RCC_Camera>().playerCar);
-        Assert.True(Manager.camera.GetComponent<RCC_Camera>().enabled);
-        Assert.False(fireman.activeSelf);
-        Touch(ambulance, LevelChild(6, 2, 0));
-        Assert.True(ambulance.GetComponent<Rigidbody>().isKinematic);
-        Engine.Run(2.6f);
-        Assert.True(UI.successPanel.activeSelf);
+        DriveTheAmbulanceToTheFinalPoint(fireman, LevelChild(6, 2, 0));
     }
 
     [Fact]
@@ -251,10 +243,20 @@ public class PlayTests : GameTest
         Assert.True(UI.vehiclePanel.activeSelf);
         Engine.Run(1.1f);
         Assert.False(Manager.victimGirl.activeSelf);
-        Assert.Same(LevelChild(7, 1, 0), Target);
+        DriveTheAmbulanceToTheFinalPoint(lifeguard, LevelChild(7, 1, 0));
+    }
+
+    /// <summary>After the hand-over the ambulance is driven with the car camera to the final point.</summary>
+    static void DriveTheAmbulanceToTheFinalPoint(GameObject rescuer, GameObject finalPoint)
+    {
+        var ambulance = Player(3);
+        Assert.True(UI.vehiclePanel.activeSelf);
+        Assert.Same(finalPoint, Target);
         Assert.Same(ambulance.transform, Manager.camera.GetComponent<RCC_Camera>().playerCar);
-        Assert.False(lifeguard.activeSelf);
-        Touch(ambulance, LevelChild(7, 1, 0));
+        Assert.True(Manager.camera.GetComponent<RCC_Camera>().enabled);
+        Assert.False(rescuer.activeSelf);
+        Touch(ambulance, finalPoint);
+        Assert.True(ambulance.GetComponent<Rigidbody>().isKinematic);
         Engine.Run(2.6f);
         Assert.True(UI.successPanel.activeSelf);
     }
