@@ -224,6 +224,7 @@ public static class Scenes
         var ambulance = Player("ambulance");
         ambulance.tag = "playercar";
         ambulance.AddComponent<RCC_CarControllerV3>();
+        ambulance.GetComponent<ActivityManager>().enabled = false;
         manager.players = new[] { lifeguard, fireman, boat, ambulance };
         manager.character = lifeguard;
 

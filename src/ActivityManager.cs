@@ -197,9 +197,7 @@ public class ActivityManager : MonoBehaviour
              // Drops the girl to a fixed height of -36 and keeps only yaw so she lies on the
              // shore.
              girl.transform.position = new Vector3(girl.transform.position.x, -36, girl.transform.position.z);
-            // Quaternion.y is a component, not an angle, so this yields only a small yaw, not the
-            // old heading.
-            girl.transform.rotation = Quaternion.Euler(0, girl.transform.rotation.y, girl.transform.rotation.z);
+            girl.transform.rotation = Quaternion.Euler(0, girl.transform.eulerAngles.y, girl.transform.eulerAngles.z);
             GamePlaymanager._instance.StartCoroutine("levelComplete");
         }
     }
@@ -363,7 +361,7 @@ public class ActivityManager : MonoBehaviour
             GamePlaymanager._instance.victimGirl.transform.parent = GamePlaymanager._instance.players[2].transform;
             GamePlaymanager._instance.victimGirl.GetComponent<Animator>().SetBool("isHumanRescued", true);
             GameObject girl = GamePlaymanager._instance.victimGirl;
-            girl.transform.rotation = Quaternion.Euler(0, girl.transform.rotation.y, girl.transform.rotation.z);
+            girl.transform.rotation = Quaternion.Euler(0, girl.transform.eulerAngles.y, girl.transform.eulerAngles.z);
             GamePlaymanager._instance.victimGirl.transform.position = GamePlaymanager._instance.boatfvp.transform.position;
             totalrescued += 1;
         }
@@ -373,7 +371,7 @@ public class ActivityManager : MonoBehaviour
             GamePlaymanager._instance.victimMan.GetComponent<Animator>().SetBool("isHumanRescued", true);
             GamePlaymanager._instance.victimMan.transform.position = GamePlaymanager._instance.boatsvp.transform.position;
             GameObject man = GamePlaymanager._instance.victimMan;
-            man.transform.rotation = Quaternion.Euler(0, man.transform.rotation.y, man.transform.rotation.z);
+            man.transform.rotation = Quaternion.Euler(0, man.transform.eulerAngles.y, man.transform.eulerAngles.z);
             totalrescued += 1;
         }
 
@@ -427,6 +425,7 @@ public class ActivityManager : MonoBehaviour
             fv.GetComponent<Animator>().SetBool("isCarried", false);
             fv.transform.parent = null;
             LookingTarget._instance.target = null;
+            GamePlaymanager._instance.StartCoroutine("levelComplete");
         }
     }
 
@@ -530,7 +529,7 @@ public class ActivityManager : MonoBehaviour
             GamePlaymanager._instance.victimGirl.GetComponent<Animator>().SetBool("isHumanRescued", true);
             GameObject girl = GamePlaymanager._instance.victimGirl;
             girl.transform.position = new Vector3(girl.transform.position.x, -36, girl.transform.position.z);
-            girl.transform.rotation = Quaternion.Euler(0, girl.transform.rotation.y, girl.transform.rotation.z);
+            girl.transform.rotation = Quaternion.Euler(0, girl.transform.eulerAngles.y, girl.transform.eulerAngles.z);
 
             GamePlayUI._instance.characterPanel.SetActive(false);
             GamePlayUI._instance.vehiclePanel.SetActive(true);

@@ -137,28 +137,24 @@ public class LevelsManager : MonoBehaviour
                 GamePlaymanager._instance.players[1].transform.position = characterSpawnPoint[7].transform.position;
                 break;
             case 9:
-                // Here the level activates last, so the "fire" search relies on an object that is
-                // already active.
                 GamePlaymanager._instance.players[1].transform.position = characterSpawnPoint[8].transform.position;
                 GamePlaymanager._instance.players[1].SetActive(true);
                 GamePlayUI._instance.fireExting.SetActive(true);
                 GamePlayUI._instance.su.SetActive(false);
                 GamePlayUI._instance.sd.SetActive(false);
+                levels[8].SetActive(true);
                 at = GameObject.FindGameObjectWithTag("fire");
                 LookingTarget._instance.target = at;
-                levels[8].SetActive(true);
                 break;
             case 10:
                 GamePlaymanager._instance.players[0].SetActive(true);
                 GamePlaymanager._instance.players[2].SetActive(true);
 
-                // The "pickpoint" search runs before levels[9] is activated, so it finds only an
-                // object that is already active.
+                levels[9].SetActive(true);
                 at = GameObject.FindGameObjectWithTag("pickpoint");
                 LookingTarget._instance.target = at;
 
                 GamePlaymanager._instance.players[0].transform.position = characterSpawnPoint[9].transform.position;
-                levels[9].SetActive(true);
                
                 break;
         }

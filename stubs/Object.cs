@@ -270,6 +270,21 @@ namespace UnityEngine
             set { localRotation = parent == null ? value : Quaternion.Inverse(parent.rotation) * value; }
         }
 
+        /// <summary>The world rotation as angles in degrees, 0 to 360, turned about z, then x, then y.</summary>
+        public Vector3 eulerAngles
+        {
+            get
+            {
+                Vector3 f = forward, u = up, r = rotation * Vector3.right;
+                return new Vector3(Degrees(MathF.Asin(Math.Clamp(-f.y, -1f, 1f))), Degrees(MathF.Atan2(f.x, f.z)), Degrees(MathF.Atan2(r.y, u.y)));
+            }
+        }
+
+        static float Degrees(float radians)
+        {
+            return (radians * 180f / MathF.PI % 360f + 360f) % 360f;
+        }
+
         // Keeps the world position and rotation, as the engine does.
         public Transform parent
         {

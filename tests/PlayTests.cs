@@ -26,8 +26,8 @@ public class PlayTests : GameTest
     [InlineData(6, 1, 5, "Fire", true)]
     [InlineData(7, 0, 5, "girl", false)]
     [InlineData(8, 1, 5, "Fire", true)]
-    [InlineData(9, 1, 5, null, true)]
-    [InlineData(10, 0, 5, null, false)]
+    [InlineData(9, 1, 5, "Fire", true)]
+    [InlineData(10, 0, 5, "BoatPoint", false)]
     public void LevelLoadActivatesTheLevelPlayerTimerAndArrow(int levelNo, int player, int minutes, string target, bool fire)
     {
         Level(levelNo);
@@ -110,7 +110,9 @@ public class PlayTests : GameTest
         lifeguard.SendMessage("OnTriggerExit", exit.GetComponent<Collider>());
         Assert.False(Child(exit, 0).activeSelf);
 
+        girl.transform.rotation = Quaternion.Euler(0, 90, 0);
         Touch(lifeguard, LevelChild(1, 0, 0));
+        AssertNear(Vector3.right, girl.transform.forward);
         Assert.Null(girl.transform.parent);
         Assert.Equal(-36f, girl.transform.position.y);
         Assert.True(girl.GetComponent<Animator>().GetBool("isHumanRescued"));
@@ -207,6 +209,10 @@ public class PlayTests : GameTest
         Assert.False(victim.GetComponent<Animator>().GetBool("isCarried"));
         Assert.Equal("MeleeFireman", fireman.GetComponent<Animator>().runtimeAnimatorController.name);
         Assert.Null(Target);
+        Engine.Run(2.6f);
+        Assert.True(UI.successPanel.activeSelf);
+        Assert.Equal(4, PlayerPrefs.GetInt("levelno"));
+        Assert.True(PlayerPrefs.GetInt("totallevels") >= 4);
     }
 
     [Fact]
@@ -238,6 +244,9 @@ public class PlayTests : GameTest
         Assert.True(ambulance.activeSelf);
         AssertNear(LevelChild(7, 0, 2).transform.position, ambulance.transform.position);
         Assert.Same(LevelChild(7, 0, 0), Target);
+        Engine.Step(0.1f);
+        lifeguard.GetComponent<ActivityManager>().carriedVictimOutOfWater();
+        AssertNear(Manager.bcpos.transform.position, Manager.victimGirl.transform.position);
 
         Touch(lifeguard, LevelChild(7, 0, 0));
         Assert.True(UI.vehiclePanel.activeSelf);
@@ -301,13 +310,13 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void FireOutOnLevelThreeTurnsTheArrowToThePickPoint()
+    public void FireOutOnLevelThreeLooksForThePickPointNotTheNextFire()
     {
         Level(3);
-        Touch(Player(1), LevelChild(3, 0, 1));
-        Engine.Run(0.6f);
+        Assert.Same(LevelChild(3, 0, 1), Target);
         PutOut(LevelChild(3, 0, 0));
-        Assert.Same(LevelChild(3, 1, 0), Target);
+        // The pick point shows only once the victim is carried, so the search finds nothing yet.
+        Assert.Null(Target);
         Engine.Run(3f);
         Assert.False(UI.successPanel.activeSelf);
     }
