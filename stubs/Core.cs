@@ -119,8 +119,6 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        OSXPlayer,
-        WindowsPlayer,
         IPhonePlayer,
         Android,
         LinuxPlayer
@@ -149,7 +147,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None,
         Escape
     }
 

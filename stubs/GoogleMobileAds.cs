@@ -1,6 +1,6 @@
-// Stand-in for the AdMob plug-in (GoogleMobileAds.Api). There is no ad network here: a banner
-// keeps its loaded, shown, hidden or destroyed state; an interstitial is ready after LoadAd, and
-// showing it writes a line, then closes it.
+// Stand-in for the AdMob plug-in (GoogleMobileAds.Api). There is no ad network here: loading a
+// banner writes a line, and there is nothing to show, hide or destroy; an interstitial is ready
+// after LoadAd, and showing it writes a line, then closes it.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -23,7 +23,6 @@ namespace GoogleMobileAds.Api
 
     public enum AdPosition
     {
-        Top,
         Bottom
     }
 
@@ -44,28 +43,21 @@ namespace GoogleMobileAds.Api
             this.adUnitId = adUnitId;
         }
 
-        // Host-facing: what a person would see of the banner.
-        public string State { get; private set; } = "new";
-
         public void LoadAd(AdRequest request)
         {
-            State = "loaded";
             Console.WriteLine("AdMob BannerView.LoadAd " + adUnitId);
         }
 
         public void Show()
         {
-            State = "shown";
         }
 
         public void Hide()
         {
-            State = "hidden";
         }
 
         public void Destroy()
         {
-            State = "destroyed";
         }
     }
 

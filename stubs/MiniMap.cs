@@ -1,5 +1,5 @@
-// Stand-in for the minimap plug-in (bl_MiniMap): the map follows m_Target; HideItem disables the
-// item's marker.
+// Stand-in for the minimap plug-in (bl_MiniMap): there is no map to draw, so it only holds
+// m_Target, the object the game sets it to follow; HideItem disables the item's marker.
 using UnityEngine;
 
 public class bl_MiniMap : MonoBehaviour

@@ -158,7 +158,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
         public T GetComponent<T>()
         {
@@ -168,11 +167,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>()
         {
             return gameObject.Subtree().SelectMany(g => g.components.OfType<T>()).ToArray();
-        }
-
-        public bool CompareTag(string tag)
-        {
-            return gameObject.CompareTag(tag);
         }
 
         internal Component CloneTo(GameObject target)

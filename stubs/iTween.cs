@@ -8,9 +8,7 @@ public class iTween : MonoBehaviour
 {
     public enum LoopType
     {
-        none,
-        loop,
-        pingPong
+        loop
     }
 
     Vector3 amount;

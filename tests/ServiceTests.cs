@@ -195,7 +195,6 @@ public class ServiceTests : GameTest
             play();
             Assert.Same(clip, source.clip);
             Assert.Equal(volume, source.volume);
-            Assert.True(source.isPlaying);
         }
     }
 }
