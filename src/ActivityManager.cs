@@ -546,7 +546,7 @@ public class ActivityManager : MonoBehaviour
         (other.gameObject as GameObject).SetActive(false);
         GamePlaymanager._instance.victimGirl.SetActive(false);
 
-        var animator = GamePlaymanager._instance.players[1].GetComponent<Animator>();
+        var animator = GamePlaymanager._instance.players[0].GetComponent<Animator>();
         animator.runtimeAnimatorController = Resources.Load("fireman/MeleeFireman") as RuntimeAnimatorController;
 
         gameObject.GetComponent<Rigidbody>().isKinematic = true;

@@ -132,6 +132,7 @@ public class AdsNetwork : MonoBehaviour
     }
     void HandleAdmobInterstitialOnAdClosed(object sender, EventArgs args)
     {
+        admobInterstitial.Destroy();
         LoadAdmobInterstitial();
     }
     //......................................END ADMOB ADS
@@ -172,18 +173,37 @@ public class AdsNetwork : MonoBehaviour
 
         AdColony.Ads.OnExpiring += (AdColony.InterstitialAd ad) =>
         {
+            ForgetAdcolonyAd(ad);
             AdColony.Ads.RequestInterstitialAd(ad.ZoneId, null);
         };
 
         AdColony.Ads.OnClosed += (AdColony.InterstitialAd ad) =>
         {
+            ForgetAdcolonyAd(ad);
             AdColony.Ads.RequestInterstitialAd(ad.ZoneId, null);
         };
 
         AdColony.Ads.OnRewardGranted += (string zoneId, bool success, string name, int amount) =>
         {
-            HandleAdcolonyVideoReward();
+            if (success)
+            {
+                HandleAdcolonyVideoReward();
+            }
         };
+    }
+    /// <summary>
+    /// A shown or expired ad can't be shown again, so it is dropped until its refill arrives.
+    /// </summary>
+    static void ForgetAdcolonyAd(AdColony.InterstitialAd ad)
+    {
+        if (ad == adcolonyAd1)
+        {
+            adcolonyAd1 = null;
+        }
+        else if (ad == adcolonyAd2)
+        {
+            adcolonyAd2 = null;
+        }
     }
     //......................................END ADCOLONY ADS
 

@@ -11,6 +11,7 @@ public class BannerPromotion : MonoBehaviour
     void OnEnable()
     {
         adId = 1;
+        LoadAd();
         adLoop = AdLoop();
         StartCoroutine(adLoop);
         iTween.PunchScale(transform.GetChild(5).gameObject, iTween.Hash("x", 0.1f, "y", 0.1f, "time", 1.5f, "loopType", iTween.LoopType.loop));

@@ -39,9 +39,9 @@ public class LevelSelection : MonoBehaviour {
     /// </summary>
     void LevelUnlockReward()
     {
-        if (PlayerPrefs.GetInt("totallevels", 0) < 10)
+        if (PlayerPrefs.GetInt("totallevels", 1) < 10)
         {
-            PlayerPrefs.SetInt("totallevels", PlayerPrefs.GetInt("totallevels", 0) + 1);
+            PlayerPrefs.SetInt("totallevels", PlayerPrefs.GetInt("totallevels", 1) + 1);
         }
     }
 }

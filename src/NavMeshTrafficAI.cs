@@ -109,9 +109,9 @@ public class NavMeshTrafficAI : MonoBehaviour {
 
 
                 this.gameObject.GetComponent<NavMeshAgent>().enabled = true;
-                // Resumes toward the waypoint it was heading for. The agent is enabled first
-                // because SetDestination needs an active agent.
-                agent.SetDestination(waypoints[nextWayPointIndex].transform.position);
+                // Resumes toward the waypoint it was heading for, or the first one just past the
+                // last. The agent is enabled first because SetDestination needs an active agent.
+                agent.SetDestination(waypoints[nextWayPointIndex % waypoints.Length].transform.position);
                 isStopedByCharacter = false;
                 SWSWheelRotation[] wheelRotation = GetComponentsInChildren<SWSWheelRotation>();
                 foreach (SWSWheelRotation w in wheelRotation)

@@ -10,9 +10,8 @@ public class SWSWheelRotation : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Spins the object about local x at roughly 500 degrees per second. rotation.x is a
-        // quaternion component, not an angle.
-        this.gameObject.transform.Rotate(this.transform.rotation.x+Time.deltaTime * 500, 0, 0);
+        // Spins the object about local x at 500 degrees per second.
+        this.gameObject.transform.Rotate(Time.deltaTime * 500, 0, 0);
 
     }
 }

@@ -16,7 +16,12 @@ public class Timer : MonoBehaviour {
     void timerFunction()
     {
         // Seconds drop before display, so 1:1 shows as 1:0, then rolls over to 0:60, and the next
-        // tick shows 0:59.
+        // tick shows 0:59. A whole number of minutes (1:0) rolls over first, so it shows 0:59.
+        if(seconds == 0 && minutes > 0)
+        {
+            minutes--;
+            seconds = 60;
+        }
         seconds--;
         timerTxt.text = minutes.ToString()+":"+seconds.ToString();
         if(seconds == 0 && minutes > 0)

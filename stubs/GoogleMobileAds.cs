@@ -1,6 +1,6 @@
 // Stand-in for the AdMob plug-in (GoogleMobileAds.Api). There is no ad network here: loading a
 // banner writes a line, and there is nothing to show, hide or destroy; an interstitial is ready
-// after LoadAd, and showing it writes a line, then closes it.
+// after LoadAd, showing it writes a line, then closes it, and destroying it drops its handlers.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -88,6 +88,12 @@ namespace GoogleMobileAds.Api
             Console.WriteLine("AdMob InterstitialAd.Show " + adUnitId);
             loaded = false;
             OnAdClosed?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void Destroy()
+        {
+            loaded = false;
+            OnAdClosed = null;
         }
     }
 }

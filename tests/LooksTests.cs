@@ -145,6 +145,13 @@ public class LooksTests : GameTest
         Assert.Equal(route[traffic.nextWayPointIndex].transform.position, agent.destination);
         Engine.Step(0.1f);
         Assert.NotEqual(stopped, traffic.transform.position);
+
+        traffic.nextWayPointIndex = 3;
+        traffic.transform.position = route[3].transform.position;
+        Engine.Step(0.1f);
+        Assert.Equal(4, traffic.nextWayPointIndex);
+        traffic.gameObject.SendMessage("OnTriggerExit", person);
+        Assert.Equal(route[0].transform.position, agent.destination);
     }
 
     [Fact]

@@ -81,6 +81,14 @@ public class PlayTests : GameTest
         Engine.Run(60f);
         Assert.Equal("0:0", label.text);
         Assert.True(UI.failPanel.activeSelf);
+
+        Level(1);
+        UI.timer.GetComponent<Timer>().seconds = 0;
+        UI.skipObjective();
+        Engine.Run(0.2f);
+        Assert.Equal("0:59", UI.timer.GetComponent<Text>().text);
+        Engine.Run(59f);
+        Assert.True(UI.failPanel.activeSelf);
     }
 
     [Fact]
