@@ -15,8 +15,8 @@ public class Timer : MonoBehaviour {
 
     void timerFunction()
     {
-        // Seconds drop before display, so 1:1 shows as 1:0, then rolls over to 0:60, and the next
-        // tick shows 0:59. A whole number of minutes (1:0) rolls over first, so it shows 0:59.
+        // Seconds drop before display, so 1:1 shows as 1:0; the next tick rolls over to 0:60 first
+        // and shows 0:59, as a whole number of minutes (1:0) does on its first tick.
         if(seconds == 0 && minutes > 0)
         {
             minutes--;
@@ -24,11 +24,6 @@ public class Timer : MonoBehaviour {
         }
         seconds--;
         timerTxt.text = minutes.ToString()+":"+seconds.ToString();
-        if(seconds == 0 && minutes > 0)
-        {
-            minutes--;
-            seconds = 60;
-        }
         if(minutes == 0 && seconds == 0)
         {
             GamePlaymanager._instance.levelFail();
