@@ -16,7 +16,7 @@ public class ActivityManager : MonoBehaviour
     public static int activityCounter = 0;
 
     private GameObject victim;
-    private GameObject fv;  //fire victim
+    private GameObject fireVictim;
 
     /// <summary>
     /// Static and shared: while true, other "victim" triggers are ignored so only one swimmer is
@@ -112,7 +112,7 @@ public class ActivityManager : MonoBehaviour
         if (other.gameObject.CompareTag("finalpickpoint"))
         {
             SoundManager.instance.playPickup();
-            (other.gameObject as GameObject).SetActive(false);
+            other.gameObject.SetActive(false);
             gameObject.GetComponent<Rigidbody>().isKinematic = true;
             GamePlaymanager._instance.StartCoroutine("levelComplete");
         }
@@ -120,7 +120,7 @@ public class ActivityManager : MonoBehaviour
         // The first child of an ExitWater zone is shown only while the player is inside it.
         if (other.gameObject.CompareTag("ExitWater"))
         {
-            (other.gameObject as GameObject).transform.GetChild(0).gameObject.SetActive(true);
+            other.gameObject.transform.GetChild(0).gameObject.SetActive(true);
         }
     }
 
@@ -128,7 +128,7 @@ public class ActivityManager : MonoBehaviour
     {
         if (other.gameObject.CompareTag("ExitWater"))
         {
-            (other.gameObject as GameObject).transform.GetChild(0).gameObject.SetActive(false);
+            other.gameObject.transform.GetChild(0).gameObject.SetActive(false);
         }
     }
 
@@ -177,7 +177,7 @@ public class ActivityManager : MonoBehaviour
         if (other.gameObject.CompareTag("victim"))
         {
             GamePlaymanager._instance.victimGirl.SetActive(true);
-            (other.gameObject as GameObject).SetActive(false);
+            other.gameObject.SetActive(false);
             LevelsManager._instance.levels[0].transform.GetChild(0).transform.GetChild(0).gameObject.SetActive(true);
             LookingTarget._instance.target = LevelsManager._instance.levels[0].transform.GetChild(0).transform.GetChild(0).gameObject;
 
@@ -189,7 +189,7 @@ public class ActivityManager : MonoBehaviour
             var animator = GamePlaymanager._instance.players[0].GetComponent<Animator>();
             animator.runtimeAnimatorController = Resources.Load("fireman/MeleeFireman") as RuntimeAnimatorController;
 
-            (other.gameObject as GameObject).SetActive(false);
+            other.gameObject.SetActive(false);
 
             GamePlaymanager._instance.victimGirl.transform.parent = null;
             GamePlaymanager._instance.victimGirl.GetComponent<Animator>().SetBool("isHumanRescued", true);
@@ -262,7 +262,7 @@ public class ActivityManager : MonoBehaviour
     {
         GamePlaymanager._instance.camera.GetComponent<CameraFade>().StartCoroutine("ScreenFadeInOut", 0.5f);
         activityCounter++;
-        (other.gameObject as GameObject).SetActive(false);
+        other.gameObject.SetActive(false);
         gameObject.GetComponent<Rigidbody>().isKinematic = true;
 
         yield return new WaitForSeconds(1f);
@@ -304,7 +304,7 @@ public class ActivityManager : MonoBehaviour
 
         // Hide the minimap marker before deactivating the point.
         other.GetComponent<bl_MiniMapItem>().HideItem();
-        (other.gameObject as GameObject).SetActive(false);
+        other.gameObject.SetActive(false);
         gameObject.GetComponent<Rigidbody>().isKinematic = true;
 
         yield return new WaitForSeconds(1f);
@@ -331,8 +331,8 @@ public class ActivityManager : MonoBehaviour
     /// </summary>
     private void pickReleventVictim(Collider other)
     {
-        (other.gameObject as GameObject).SetActive(false);
-        if ((other.gameObject as GameObject).name.Equals("girl"))
+        other.gameObject.SetActive(false);
+        if (other.gameObject.name.Equals("girl"))
         {
             GamePlaymanager._instance.victimGirl.SetActive(true);
             isGirlCarrying = true;
@@ -355,7 +355,7 @@ public class ActivityManager : MonoBehaviour
     private void releaseReleventVictim(Collider other)
     {
         activityCounter++;
-        (other.gameObject as GameObject).SetActive(false);
+        other.gameObject.SetActive(false);
         if (isGirlCarrying)
         {
             GamePlaymanager._instance.victimGirl.transform.parent = GamePlaymanager._instance.players[2].transform;
@@ -389,7 +389,7 @@ public class ActivityManager : MonoBehaviour
                 // Set after the coroutine starts; its first part runs at once and adds 1 first, so
                 // this overrides that result.
                 activityCounter = 2;
-                Debug.Log("catchtheboat " + (other.gameObject as GameObject).name + " " + activityCounter);
+                Debug.Log("catchtheboat " + other.gameObject.name + " " + activityCounter);
             }
             else
             {
@@ -405,15 +405,15 @@ public class ActivityManager : MonoBehaviour
     {
         if (other.gameObject.CompareTag("firevictim"))
         {
-            (other.gameObject as GameObject).GetComponent<Animator>().SetBool("isCarried", true);
+            other.gameObject.GetComponent<Animator>().SetBool("isCarried", true);
             var animator = GamePlaymanager._instance.players[1].GetComponent<Animator>();
             animator.runtimeAnimatorController = Resources.Load("fireman/FiremanModified") as RuntimeAnimatorController;
-            (other.gameObject as GameObject).transform.parent = GamePlaymanager._instance.feAction.transform.parent.parent.parent.parent.parent.transform;
+            other.gameObject.transform.parent = GamePlaymanager._instance.feAction.transform.parent.parent.parent.parent.parent.transform;
             StartCoroutine(changeVictimPosition());
-            fv = (other.gameObject as GameObject);
+            fireVictim = other.gameObject;
             GamePlaymanager._instance.feCarrying.SetActive(false);
             // Removing the collider stops the carried victim firing triggers again.
-            Destroy((other.gameObject as GameObject).GetComponent<CapsuleCollider>());
+            Destroy(other.gameObject.GetComponent<CapsuleCollider>());
         }
 
         if (other.gameObject.CompareTag("pickpoint"))
@@ -421,9 +421,9 @@ public class ActivityManager : MonoBehaviour
             var animator = GamePlaymanager._instance.players[1].GetComponent<Animator>();
             animator.runtimeAnimatorController = Resources.Load("fireman/MeleeFireman") as RuntimeAnimatorController;
 
-            (other.gameObject as GameObject).SetActive(false);
-            fv.GetComponent<Animator>().SetBool("isCarried", false);
-            fv.transform.parent = null;
+            other.gameObject.SetActive(false);
+            fireVictim.GetComponent<Animator>().SetBool("isCarried", false);
+            fireVictim.transform.parent = null;
             LookingTarget._instance.target = null;
             GamePlaymanager._instance.StartCoroutine("levelComplete");
         }
@@ -436,8 +436,8 @@ public class ActivityManager : MonoBehaviour
     IEnumerator changeVictimPosition()
     {
         yield return new WaitForSeconds(.5f);
-        fv.transform.localPosition = new Vector3(0, -1.5f, 0.21f);
-        fv.transform.localRotation = Quaternion.Euler(0, 90, 0);
+        fireVictim.transform.localPosition = new Vector3(0, -1.5f, 0.21f);
+        fireVictim.transform.localRotation = Quaternion.Euler(0, 90, 0);
         LevelsManager._instance.levels[PlayerPrefs.GetInt("levelno") - 1].transform.GetChild(1).gameObject.SetActive(true);
         LookingTarget._instance.target = LevelsManager._instance.levels[PlayerPrefs.GetInt("levelno") - 1].transform.GetChild(1).transform.GetChild(0).gameObject;
     }
@@ -451,18 +451,18 @@ public class ActivityManager : MonoBehaviour
         {
             activityCounter++;
             LevelsManager._instance.levels[PlayerPrefs.GetInt("levelno") - 1].transform.GetChild(activityCounter).gameObject.SetActive(true);
-            (other.gameObject as GameObject).GetComponent<Animator>().SetBool("isCarried", true);
+            other.gameObject.GetComponent<Animator>().SetBool("isCarried", true);
             var animator = GamePlaymanager._instance.players[1].GetComponent<Animator>();
             animator.runtimeAnimatorController = Resources.Load("fireman/FiremanModified") as RuntimeAnimatorController;
 
             GamePlaymanager._instance.players[3].SetActive(true) ;
             GamePlaymanager._instance.players[3].transform.position = GameObject.FindGameObjectWithTag("ambtarget").transform.position;
 
-            (other.gameObject as GameObject).transform.parent = GamePlaymanager._instance.feAction.transform.parent.parent.parent.parent.parent.transform;
+            other.gameObject.transform.parent = GamePlaymanager._instance.feAction.transform.parent.parent.parent.parent.parent.transform;
             StartCoroutine(changeVictimPosition());
-            fv = (other.gameObject as GameObject);
+            fireVictim = other.gameObject;
             GamePlaymanager._instance.feCarrying.SetActive(false);
-            Destroy((other.gameObject as GameObject).GetComponent<CapsuleCollider>());
+            Destroy(other.gameObject.GetComponent<CapsuleCollider>());
         }
 
         if (other.gameObject.CompareTag("pickpoint"))
@@ -479,8 +479,8 @@ public class ActivityManager : MonoBehaviour
     {
         GamePlaymanager._instance.camera.GetComponent<CameraFade>().StartCoroutine("ScreenFadeInOut", 0.5f);
         activityCounter++;
-        fv.GetComponent<Animator>().SetBool("isCarried", false);
-        (other.gameObject as GameObject).SetActive(false);
+        fireVictim.GetComponent<Animator>().SetBool("isCarried", false);
+        other.gameObject.SetActive(false);
 
         var animator = GamePlaymanager._instance.players[1].GetComponent<Animator>();
         animator.runtimeAnimatorController = Resources.Load("fireman/MeleeFireman") as RuntimeAnimatorController;
@@ -512,7 +512,7 @@ public class ActivityManager : MonoBehaviour
         if (other.gameObject.CompareTag("victim"))
         {
             GamePlaymanager._instance.victimGirl.SetActive(true);
-            (other.gameObject as GameObject).SetActive(false);
+            other.gameObject.SetActive(false);
             LevelsManager._instance.levels[6].transform.GetChild(0).transform.GetChild(0).gameObject.SetActive(true);
             GamePlaymanager._instance.players[3].SetActive(true);
             GamePlaymanager._instance.players[3].transform.position = GameObject.FindGameObjectWithTag("ambtarget").transform.position;
@@ -523,7 +523,7 @@ public class ActivityManager : MonoBehaviour
         }
         else if (other.gameObject.CompareTag("pickpoint"))
         {
-            (other.gameObject as GameObject).SetActive(false);
+            other.gameObject.SetActive(false);
 
             GamePlaymanager._instance.victimGirl.transform.parent = null;
             GamePlaymanager._instance.victimGirl.GetComponent<Animator>().SetBool("isHumanRescued", true);
@@ -543,7 +543,7 @@ public class ActivityManager : MonoBehaviour
     {
         GamePlaymanager._instance.camera.GetComponent<CameraFade>().StartCoroutine("ScreenFadeInOut", 0.5f);
         activityCounter++;
-        (other.gameObject as GameObject).SetActive(false);
+        other.gameObject.SetActive(false);
         GamePlaymanager._instance.victimGirl.SetActive(false);
 
         var animator = GamePlaymanager._instance.players[0].GetComponent<Animator>();
