@@ -27,7 +27,7 @@ public class MainMenuManager : MonoBehaviour
     /// Index of the character shown in the garage. It is read from "charno" at start and written
     /// back only by selectItem.
     /// </summary>
-    private int temp;
+    private int characterIndex;
     
     // Use this for initialization
     void Start() {
@@ -53,8 +53,8 @@ public class MainMenuManager : MonoBehaviour
 
         unlockLevels();
         // The stored index must fall within players; 0 is used when nothing was saved.
-        temp = PlayerPrefs.GetInt("charno");
-        players[temp].SetActive(true);
+        characterIndex = PlayerPrefs.GetInt("charno");
+        players[characterIndex].SetActive(true);
 
 
     }
@@ -171,7 +171,7 @@ public class MainMenuManager : MonoBehaviour
         garagePanel.SetActive(false);
         levelSelectionPanel.SetActive(true);
 
-        PlayerPrefs.SetInt("charno", temp);
+        PlayerPrefs.SetInt("charno", characterIndex);
 
     }
 
@@ -301,7 +301,7 @@ public class MainMenuManager : MonoBehaviour
     /// </summary>
     public void nextItem()
     {
-        if (temp < 2)
+        if (characterIndex < 2)
         {
 
             if (SoundManager.instance != null)
@@ -309,11 +309,11 @@ public class MainMenuManager : MonoBehaviour
                 SoundManager.instance.playGenralButtonSound();
             }
 
-            temp++;
+            characterIndex++;
             for (int i = 0; i < players.Length; i++)
             {
 
-                if (temp == i)
+                if (characterIndex == i)
                 {
                     players[i].SetActive(true);
                 }
@@ -328,25 +328,25 @@ public class MainMenuManager : MonoBehaviour
 
     }
     /// <summary>
-    /// Mirror of nextItem. It stops at index 0 and only acts while temp is within 1 to 2.
+    /// Mirror of nextItem. It stops at index 0 and only acts while characterIndex is within 1 to 2.
     /// </summary>
     public void previousItem()
     {
-        if (temp > 0 && temp <= 2)
+        if (characterIndex > 0 && characterIndex <= 2)
         {
             if (SoundManager.instance != null)
             {
                 SoundManager.instance.playGenralButtonSound();
             }
 
-            temp--;
+            characterIndex--;
 
 
 
             for (int i = 0; i < players.Length; i++)
             {
 
-                if (temp == i)
+                if (characterIndex == i)
                 {
                     players[i].SetActive(true);
                 }
