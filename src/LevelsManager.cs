@@ -12,8 +12,6 @@ public class LevelsManager : MonoBehaviour
     public int enemyLimit, companionLimit, enemyDeathCounter, companionDeathCounter;
     bl_MiniMapItem[] mmi;
 
-    GameObject at;
-
     void Awake()
     {
         _instance = this;
@@ -46,8 +44,7 @@ public class LevelsManager : MonoBehaviour
                 GamePlaymanager._instance.players[0].SetActive(true);
                 // The arrow's target is found by child position, so reordering the level's
                 // hierarchy changes what it points at.
-                at = levels[0].transform.GetChild(0).transform.GetChild(2).gameObject;
-                LookingTarget._instance.target = at;
+                LookingTarget._instance.target = levels[0].transform.GetChild(0).transform.GetChild(2).gameObject;
 
                 // Only levels 1, 2 and 3 set the timer minutes; the others keep the Timer's own
                 // value.
@@ -59,8 +56,7 @@ public class LevelsManager : MonoBehaviour
                 GamePlaymanager._instance.players[0].SetActive(true);
                 GamePlaymanager._instance.players[2].SetActive(true);
 
-                at = levels[1].transform.GetChild(0).transform.GetChild(0).gameObject;
-                LookingTarget._instance.target = at;
+                LookingTarget._instance.target = levels[1].transform.GetChild(0).transform.GetChild(0).gameObject;
 
                 GamePlayUI._instance.timer.GetComponent<Timer>().minutes = 3;
 
@@ -78,8 +74,7 @@ public class LevelsManager : MonoBehaviour
                 GamePlayUI._instance.su.SetActive(false);
                 GamePlayUI._instance.sd.SetActive(false);
 
-                at = levels[2].transform.GetChild(0).transform.GetChild(1).gameObject;
-                LookingTarget._instance.target = at;
+                LookingTarget._instance.target = levels[2].transform.GetChild(0).transform.GetChild(1).gameObject;
 
                 GamePlayUI._instance.timer.GetComponent<Timer>().minutes = 2;
 
@@ -90,8 +85,7 @@ public class LevelsManager : MonoBehaviour
                 GamePlaymanager._instance.players[0].SetActive(true);
                 GamePlaymanager._instance.players[2].SetActive(true);
 
-                at = levels[3].transform.GetChild(0).transform.GetChild(0).gameObject;
-                LookingTarget._instance.target = at;
+                LookingTarget._instance.target = levels[3].transform.GetChild(0).transform.GetChild(0).gameObject;
 
                 levels[3].SetActive(true);
                 break;
@@ -106,8 +100,7 @@ public class LevelsManager : MonoBehaviour
                 GamePlayUI._instance.sd.SetActive(false);
                 // Tag search finds only active objects, so the level is activated first; otherwise
                 // the target could be null and the arrow would not turn.
-                at = GameObject.FindGameObjectWithTag("fire");
-                LookingTarget._instance.target = at;
+                LookingTarget._instance.target = GameObject.FindGameObjectWithTag("fire");
                 break;
             case 6: GamePlaymanager._instance.players[1].transform.position = characterSpawnPoint[5].transform.position;
                 levels[5].SetActive(true);
@@ -115,8 +108,7 @@ public class LevelsManager : MonoBehaviour
                 GamePlayUI._instance.fireExting.SetActive(true);
                 GamePlayUI._instance.su.SetActive(false);
                 GamePlayUI._instance.sd.SetActive(false);
-                at = GameObject.FindGameObjectWithTag("fire");
-                LookingTarget._instance.target = at;
+                LookingTarget._instance.target = GameObject.FindGameObjectWithTag("fire");
                 break;
             case 7:
                 levels[6].SetActive(true);
@@ -131,8 +123,7 @@ public class LevelsManager : MonoBehaviour
                 GamePlayUI._instance.fireExting.SetActive(true);
                 GamePlayUI._instance.su.SetActive(false);
                 GamePlayUI._instance.sd.SetActive(false);
-                at = GameObject.FindGameObjectWithTag("fire");
-                LookingTarget._instance.target = at;
+                LookingTarget._instance.target = GameObject.FindGameObjectWithTag("fire");
                 // The position is set after activation; players[1] keeps this spawn point.
                 GamePlaymanager._instance.players[1].transform.position = characterSpawnPoint[7].transform.position;
                 break;
@@ -143,16 +134,14 @@ public class LevelsManager : MonoBehaviour
                 GamePlayUI._instance.su.SetActive(false);
                 GamePlayUI._instance.sd.SetActive(false);
                 levels[8].SetActive(true);
-                at = GameObject.FindGameObjectWithTag("fire");
-                LookingTarget._instance.target = at;
+                LookingTarget._instance.target = GameObject.FindGameObjectWithTag("fire");
                 break;
             case 10:
                 GamePlaymanager._instance.players[0].SetActive(true);
                 GamePlaymanager._instance.players[2].SetActive(true);
 
                 levels[9].SetActive(true);
-                at = GameObject.FindGameObjectWithTag("pickpoint");
-                LookingTarget._instance.target = at;
+                LookingTarget._instance.target = GameObject.FindGameObjectWithTag("pickpoint");
 
                 GamePlaymanager._instance.players[0].transform.position = characterSpawnPoint[9].transform.position;
                
