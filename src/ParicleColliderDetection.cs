@@ -6,7 +6,6 @@ using UnityEngine;
 public class ParicleColliderDetection : MonoBehaviour
 {
     private ParticleSystem ps;
-    private float hSliderValue;
 
     public bool isfireExtinguished;
 
@@ -26,17 +25,15 @@ public class ParicleColliderDetection : MonoBehaviour
     void OnParticleCollision(GameObject other)
     {
 
-        ParticleSystem.MainModule ma = gameObject.GetComponent<ParticleSystem>().main;
-        if (ma.startSize.constant >= 0)
+        ParticleSystem.MainModule main = gameObject.GetComponent<ParticleSystem>().main;
+        if (main.startSize.constant >= 0)
         {
-            hSliderValue = ma.startSize.constant;
             // Each hit takes 0.005 off the start size, so a size of 1 needs about 200 hits to go
             // out.
-            hSliderValue = hSliderValue - .005f;
-            ma.startSize = hSliderValue;
+            main.startSize = main.startSize.constant - .005f;
 
         }
-        if (ma.startSize.constant < 0)
+        if (main.startSize.constant < 0)
         {
             // Untagging first removes this fire from the "fire" search below, so putting out the
             // last fire finds none and completes the level.
