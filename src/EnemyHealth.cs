@@ -17,9 +17,8 @@ public class EnemyHealth : MonoBehaviour
     /// <summary>
     /// Fill is current over max, e.g. 30/120 gives 0.25; max must not be zero.
     /// </summary>
-    public  void showCurrentHealth(float ch, float mh)
+    public  void showCurrentHealth(float currentHealth, float maxHealth)
     {
-        ch /= mh;
-        GetComponent<Image>().fillAmount = ch;
+        GetComponent<Image>().fillAmount = currentHealth / maxHealth;
     }
 }

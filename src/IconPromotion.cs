@@ -36,8 +36,7 @@ public class IconPromotion : MonoBehaviour
     {
         for (int i = 0; i < iconIds.Length; i++)
         {
-            int _rand = Random.Range(1, 11);
-            iconIds[i] = _rand;
+            iconIds[i] = Random.Range(1, 11);
         }
 
         if (IsDuplicateEntryFound())
