@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class ArrowPointing : MonoBehaviour
 {
-    private float pt;
+    private float elapsed;
     private bool flag = true;
 
     // Start is called before the first frame update
@@ -16,8 +16,8 @@ public class ArrowPointing : MonoBehaviour
     void Update()
     {
         // Moves the arrow down at one unit per second for the first second only, then stops.
-        pt+= Time.deltaTime;
-        if (pt < 1)
+        elapsed+= Time.deltaTime;
+        if (elapsed < 1)
         {
             transform.Translate(-transform.up * Time.deltaTime);
         }

@@ -14,7 +14,7 @@ public class Loading : MonoBehaviour {
 
     private AsyncOperation async;
     string sceneName = string.Empty;
-    private float perx;
+    private float progress;
     string str = string.Empty;
     public Image bar;
 
@@ -64,18 +64,18 @@ public class Loading : MonoBehaviour {
     {
         // Rises 10 per second: the scene is allowed to activate at 6 seconds, and the bar stops at
         // 100 after 10.
-        perx = perx + 10;
-        if (perx == 60)
+        progress = progress + 10;
+        if (progress == 60)
         {
             ActivateScene();
 
         }
         else
-            if (perx == 100)
+            if (progress == 100)
         {
             CancelInvoke("ProgressBarCount");
         }
-        // fillAmount takes 0 to 1, so for example perx 60 gives 0.6.
-        bar.GetComponent<Image>().fillAmount = perx / 100;
+        // fillAmount takes 0 to 1, so for example progress 60 gives 0.6.
+        bar.GetComponent<Image>().fillAmount = progress / 100;
     }
 }

@@ -10,7 +10,7 @@ public class UITextTypeWriter : MonoBehaviour
 
         public GameObject[] _cam;
         public GameObject UI;
-        int num;
+        int levelIndex;
 	
 
 	void Start ()
@@ -88,10 +88,10 @@ public class UITextTypeWriter : MonoBehaviour
         {
 
             // _cam is indexed by level number minus one, so it needs one entry per level.
-            num = PlayerPrefs.GetInt("levelno")-1;
-            if (_cam[num].gameObject)
+            levelIndex = PlayerPrefs.GetInt("levelno")-1;
+            if (_cam[levelIndex].gameObject)
             {
-                _cam[num].gameObject.SetActive(false);
+                _cam[levelIndex].gameObject.SetActive(false);
             }
             if (UI)
             {
