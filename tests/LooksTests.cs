@@ -7,7 +7,7 @@ using UnityEngine.AI;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs J25 to J30: characters, vehicles and looks.</summary>
+/// <summary>Characters, vehicles and looks.</summary>
 public class LooksTests : GameTest
 {
     static GameObject At(string name, float x, float z, GameObject parent = null)

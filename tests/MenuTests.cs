@@ -4,7 +4,7 @@ using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs J1 to J8: the main menu, scene 0.</summary>
+/// <summary>The main menu, scene 0.</summary>
 public class MenuTests : GameTest
 {
     static MainMenuManager Menu

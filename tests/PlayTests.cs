@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs J9 to J19: play, scene 1.</summary>
+/// <summary>Play, scene 1.</summary>
 public class PlayTests : GameTest
 {
     static GamePlayUI UI

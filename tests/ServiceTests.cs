@@ -4,7 +4,7 @@ using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs J20 to J24: ads, purchases, promotions, the back key and sound.</summary>
+/// <summary>Ads, purchases, promotions, the back key and sound.</summary>
 public class ServiceTests : GameTest
 {
     [Fact]
